@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Management;
+using Microsoft.Win32;
+
+namespace Complete_New_USB_Blocker.USBManager
+{
+    /// <summary>
+    /// Lists WMI USB hubs whose status is OK, each labelled with a name found in the USB storage
+    /// registry tree.
+    /// </summary>
+    class USBManagerService : IUSBManagerService
+    {
+        public List<String> GetAllUSBDevices()
+        {
+            var usbs = new List<String>();
+
+            // Code to list USB devices
+            //https://stackoverflow.com/questions/8344797/enumerate-usb-devices
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(@"Select * from Win32_USBHub"))
+            {
+                foreach ( ManagementObject envVar in searcher.Get())
+                {
+                    object val = envVar["DeviceID"];
+                    object val4 = envVar["Status"];
+                    // Entries with no Status are skipped; only an exact, case-sensitive "OK" is
+                    // listed.
+                    if (val4 != null)
+                    {
+                        string valStr = val.ToString();
+                        string val4Str = val4?.ToString();
+
+                        if (val4Str.Equals("OK"))
+                        {
+                            // The last backslash segment of the device ID is used as the instance
+                            // id, e.g. "USB\VID_1&PID_2\ABC123" gives "ABC123".
+                            string[] myStringArray = valStr.Split('\\');
+                            string lastWord = myStringArray[myStringArray.Length - 1];
+                            string usbName = GetUSBNameFromRegistry(lastWord);
+
+                            // Entries read "name : deviceId"; when no registry name is found the
+                            // null concatenates as empty, giving " : deviceId".
+                            usbName = usbName + " : " + valStr;
+                            usbs.Add(usbName);
+                        }
+                    }
+                }
+            }
+            return usbs;
+        }
+
+        /// <summary>
+        /// Searches the USBSTOR key and returns the first device-class subkey whose instance subkey
+        /// name contains the id. The match is a substring, so a short id can match a longer
+        /// instance name. Returns null when nothing matches or the registry can't be read; errors
+        /// go to the console.
+        /// </summary>
+        public string GetUSBNameFromRegistry(string USBId)
+        {
+            //https://www.codeproject.com/Questions/702619/How-to-get-USB-Name-Via-C-sharp-Code
+
+            // Code to get the name of USB
+            try
+            {
+                string keyPath = @"SYSTEM\CurrentControlSet\Enum\USBSTOR";
+                using(RegistryKey mainkey = Registry.LocalMachine.OpenSubKey(keyPath) )
+                {
+                    if (mainkey != null)
+                    {
+                        foreach(var subKeyName in mainkey.GetSubKeyNames())
+                        {
+                            using (RegistryKey subkey = mainkey.OpenSubKey(subKeyName))
+                            {
+                                if (subkey != null)
+                                {
+                                    foreach(var subSubKeyName in subkey.GetSubKeyNames())
+                                    {
+                                        if (subSubKeyName.Contains(USBId))
+                                        {
+                                            return subKeyName;
+                                        }
+                                    }
+                                }
+                            }
+
+                        }
+                    }
+                }
+
+            }
+            catch ( Exception exc)
+            {
+                Console.WriteLine("Error : " + exc.Message);
+            }
+
+            return null;
+        }
+    }
+}
