@@ -54,10 +54,10 @@ namespace SolroVik
 		/// </summary>
 		public string GetXMLFilePath()
 		{
-			if (!string.IsNullOrEmpty(UserInput.AppDirname) || !string.IsNullOrEmpty(UserInput.m_StrProductName))
+			if (!string.IsNullOrEmpty(Complete_New_USB_Blocker.Helper.UserInput.AppDirname) || !string.IsNullOrEmpty(Complete_New_USB_Blocker.Helper.UserInput.m_StrProductName))
 			{
 				string commonAppDataPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
-				string xmlFilePath = Path.Combine(commonAppDataPath, UserInput.AppDirname, UserInput.m_StrProductName, "APBService_USBEnabler.mubb");
+				string xmlFilePath = Path.Combine(commonAppDataPath, Complete_New_USB_Blocker.Helper.UserInput.AppDirname, Complete_New_USB_Blocker.Helper.UserInput.m_StrProductName, "LicenseKeys", "SysUSBBlocker.json");
 
 				try
 				{
@@ -90,7 +90,7 @@ namespace SolroVik
 			xmlDoc = new XmlDocument();
 			xmlDoc.XmlResolver = null;
 			LoadXmlDocument(xmlDoc);
-			XmlNode rootNode = xmlDoc.SelectSingleNode("root/USBSBlockedID");
+			XmlNode rootNode = xmlDoc.SelectSingleNode("USBBlocker/BlockUSB");
 			while (true)
 			{
 				if (isBlockedPorts(rootNode))
@@ -113,7 +113,7 @@ namespace SolroVik
 									if (service != null && service.Equals("USBSTOR"))
 									{
 										LoadXmlDocument(xmlDoc);
-										List<string> result = xmlDoc.SelectNodes("//USBBlockedIds").Cast<XmlNode>().Select(node => { byte[] encryptedData = Convert.FromBase64String(node.InnerText); byte[] decryptedData = UnprotectData(encryptedData); return Encoding.UTF8.GetString(decryptedData); }).ToList();
+										List<string> result = xmlDoc.SelectNodes("//PendriveId").Cast<XmlNode>().Select(node => { byte[] encryptedData = Convert.FromBase64String(node.InnerText); byte[] decryptedData = UnprotectData(encryptedData); return Encoding.UTF8.GetString(decryptedData); }).ToList();
 										if (result.Contains(deviceID))
 										{
 											CheckUSBStatusEnable(obj);
@@ -129,7 +129,7 @@ namespace SolroVik
 							}
 						}
 						LoadXmlDocument(xmlDoc);
-						rootNode = xmlDoc.SelectSingleNode("root/USBSBlockedID");
+						rootNode = xmlDoc.SelectSingleNode("USBBlocker/BlockUSB");
 						if (!isBlockedPorts(rootNode))
 						{
 							break;
@@ -157,7 +157,7 @@ namespace SolroVik
 								if (service != null && service.Equals("USBSTOR"))
 								{
 									LoadXmlDocument(xmlDoc);
-									List<string> result = xmlDoc.SelectNodes("//USBBlockedIds").Cast<XmlNode>().Select(node => { byte[] encryptedData = Convert.FromBase64String(node.InnerText); byte[] decryptedData = UnprotectData(encryptedData); return Encoding.UTF8.GetString(decryptedData); }).ToList();
+									List<string> result = xmlDoc.SelectNodes("//PendriveId").Cast<XmlNode>().Select(node => { byte[] encryptedData = Convert.FromBase64String(node.InnerText); byte[] decryptedData = UnprotectData(encryptedData); return Encoding.UTF8.GetString(decryptedData); }).ToList();
 									if (result.Contains(deviceID))
 									{
 										CheckUSBStatus(obj); 
@@ -177,7 +177,7 @@ namespace SolroVik
 				}
 				StartServiceIfStop();
 				LoadXmlDocument(xmlDoc);
-				rootNode = xmlDoc.SelectSingleNode("root/USBSBlockedID");
+				rootNode = xmlDoc.SelectSingleNode("USBBlocker/BlockUSB");
 			}
 		}
 		/// <summary>

@@ -19,8 +19,6 @@ using log4net;
 using log4net.Config;
 using Microsoft.Data.Sqlite;
 using Microsoft.Win32;
-using SysFramework.Utils;
-using SysStartUpHelper.Helper;
 using PrinoVex;
 using PrinoVex.Gadgets;
 using UIGadgets;
@@ -308,6 +306,7 @@ namespace Complete_New_USB_Blocker
         private void worker_DoWork(object sender, DoWorkEventArgs e)
         {
             RemoveAllPendrives(xmlDoc);
+            ProcessBlockingAsync();
             SaveXmlDocument(xmlDoc);
             SetUSBIdsBlockPortsAsync();
 
@@ -395,34 +394,6 @@ namespace Complete_New_USB_Blocker
             return EncryptString(input, key);
         }
 
-
-        //Saving backup in Background Worker
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-
-        private async Task SaveXmlDocument(System.Xml.XmlDocument xmlDoc)
-        {
-            XmlNode WPDBUSEnum = xmlDoc.DocumentElement.SelectSingleNode("//WPDBUSEnum");
-            WPDBUSEnum.Attributes["Value"].Value = "4";
-
-            XmlNode USBSTOR = xmlDoc.DocumentElement.SelectSingleNode("//USBSTOR");
-            USBSTOR.Attributes["Value"].Value = "4";
-        }
-
-        //REMOVAL
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-
-        private async void RemoveAllPendrives(System.Xml.XmlDocument xmlDoc)
-        {
-            XmlNode PortableDevices = xmlDoc.DocumentElement.SelectSingleNode("//PortableDevices");
-            XmlNodeList nodes = PortableDevices.SelectNodes("Device");
-            foreach (XmlNode node in nodes)
-            {
-                node.Attributes["Value"].Value = "4";
-            }
-
-            XmlNode USBGeneric = xmlDoc.DocumentElement.SelectSingleNode("//USBGeneric");
-            USBGeneric.Attributes["Value"].Value = "4";
-        }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 

@@ -319,42 +319,6 @@ namespace Complete_New_USB_Blocker
             }
         }
 
-        private async Task ProcessUnblockingAsync()
-        {
-            ValidationPrompt pwditm = await ShowValidationPrompt();
-            lbl_PassValidator.Text = "";
-            if (pwditm.iPass_Input == "" || pwditm.iPass_Input == null)
-            {
-                lbl_PassValidator.Text = PromptMessages.PASSENTERVALID;
-                return;
-            }
-            bool bIsPassCorrect = pwditm.isPasswordCorrect;
-            if (!bIsPassCorrect)
-            {
-                lbl_PassValidator.Text = PromptMessages.PASSENTERVALID;
-                return;
-            }
-            else if (bIsPassCorrect == true)
-            {
-                this.TopLevel = false;
-                this.WindowState = FormWindowState.Minimized;
-                this.Hide();
-                Email_Address Email_address = new Email_Address(DefaultPass);//Opening the Second Form
-                Email_address.ShowDialog();
-            }
-        }
-
-        private Task<ValidationPrompt> ShowValidationPrompt()
-        {
-            ValidationPrompt pwd = new ValidationPrompt(DefaultPass);
-            var res = pwd.ShowDialog();
-            if (res == DialogResult.OK)
-            {
-                return Task.FromResult(pwd);
-            }
-            return Task.FromResult(pwd);
-        }
-
         public string AES_Encrypt(string f_InputString, string password)
         {
             byte[] bResult = null;

@@ -80,11 +80,11 @@ namespace Complete_New_USB_Blocker
         {
             try
             {
-                if (String.IsNullOrEmpty("UserHelpPageLink"))
+                if (String.IsNullOrEmpty(USBBlocker.GetSettingValue("UserHelpPageLink")))
                 {
                     return;
                 }
-                System.Diagnostics.Process.Start("UserHelpPageLink");
+                System.Diagnostics.Process.Start(USBBlocker.GetSettingValue("UserHelpPageLink"));
             }
             catch (Exception exception)
             {

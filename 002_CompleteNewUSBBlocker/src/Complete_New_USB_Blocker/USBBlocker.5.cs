@@ -7,6 +7,7 @@ using log4net;
 using System.Timers;
 using Complete_New_USB_Blocker.USBManager;
 using System.Management;
+using PrinoVex;
 using PrinoVex.Gadgets;
 using GadgetsProduct = PrinoVex.Gadgets.Util;
 using Microsoft.Data.Sqlite;
@@ -139,9 +140,9 @@ namespace Complete_New_USB_Blocker
             XmlDocument xmlDoc = new XmlDocument();
             LoadXmlDocument(xmlDoc);
 
-            XmlNode node5 = xmlDoc.SelectSingleNode("/configuration/appSettings/add [@key='Block']");
+            XmlNode node5 = xmlDoc.SelectSingleNode("USBBlocker/BlockUSB");
             // The block flag is stored encrypted, here as the text "False".
-            string s = EncryptString("False", "ENCRYPTION_KEY_PLACEHOLDER");
+            string s = EncryptString("False", FixedData.keyString);
             node5.FirstChild.Value = s;
 
 
@@ -177,8 +178,8 @@ namespace Complete_New_USB_Blocker
         private async Task ProcessBlockingAsync()
         {
             string pendriveId = string.Empty;
-            XmlNode node = xmlDoc.SelectSingleNode("/configuration/appSettings/add [@key='Block']");
-            string nodevalue = EncryptString("BLOCK_STATE_VALUE", "ENCRYPTION_KEY_PLACEHOLDER");
+            XmlNode node = xmlDoc.SelectSingleNode("USBBlocker/BlockUSB");
+            string nodevalue = EncryptString("True", FixedData.keyString);
             node.FirstChild.Value = nodevalue;
             SaveXmlDocument(xmlDoc);
 
@@ -226,7 +227,7 @@ namespace Complete_New_USB_Blocker
         }
         private async void RemoveAllPendrives(XmlDocument xmlDoc)
         {// remove all pendrive ids
-            var ListForRemoval = xmlDoc.SelectNodes("/configuration/UnblockList/add");
+            var ListForRemoval = xmlDoc.SelectNodes("/USBBlocker/PendriveId");
             foreach (XmlNode node in ListForRemoval)
             {
                 // The null check skips any node that no longer has a parent.

@@ -841,7 +841,7 @@ namespace Complete_New_USB_Blocker
             this.btnUnblock.TabIndex = 14;
             this.btnUnblock.Text = "Unblock";
             this.btnUnblock.UseVisualStyleBackColor = false;
-            this.btnUnblock.Click += new System.EventHandler(this.btnUnblock_Click);
+            this.btnUnblock.Click += new System.EventHandler(this.btnUnblocking_ClickAsync);
             // 
             // btnRegistration
             // 

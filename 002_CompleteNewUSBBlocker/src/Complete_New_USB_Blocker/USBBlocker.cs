@@ -1,4 +1,3 @@
-using Complete_New_USB_Blocker.DevicePolicyManagerLibrary;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -23,6 +22,7 @@ using DataProvider;
 using SysStartUpHelper;
 using Microsoft.EntityFrameworkCore;
 using System.Linq;
+using System.Threading.Tasks;
 using UIGadgets;
 using log4net;
 using Microsoft.Win32;
@@ -46,7 +46,7 @@ namespace Complete_New_USB_Blocker
         ConnectionOptions options;
         private string DomainName = Environment.UserDomainName, MachineName = Environment.MachineName;
         public static int RetryOTP = 0;
-        public static ILog m_objLogFile;
+        public static ILog m_objLogFile = LogManager.GetLogger("USBBlocker");
         public string DefaultPass = AES256.Usb_AES_Salt;
         public SqliteConnection sqlite_conn = new SqliteConnection(LocalDBConnectionString.DBConnectionString);
         public static bool PreActivatedbtn = false;
@@ -63,7 +63,6 @@ namespace Complete_New_USB_Blocker
 
         #region Controls
 
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.ToolStrip toolStrip1;
         private System.Windows.Forms.Panel panel_;
         private System.Windows.Forms.TabControl MainTabs;
@@ -468,6 +467,7 @@ namespace Complete_New_USB_Blocker
                 ImgPanel_Block.Visible = true;
                 btnUnblock.Hide();
                 GetAllCONNECTEDUSBBlock();
+                Testpost();
             }
             else if (MainTabs.SelectedTab == tabUnblock)
             {
@@ -477,6 +477,7 @@ namespace Complete_New_USB_Blocker
                 btnSendPass.Hide();
                 ImgPanel_Unblock.Visible = true;
                 GetAllCONNECTEDUSBUnblock();
+                DelayedPostOperation();
             }
 
             // This follows the tab redirect above. isUnblock was read before any redirect, so it
@@ -728,6 +729,63 @@ namespace Complete_New_USB_Blocker
                 m_objLogFile.Error("GetAllCONNECTEDUSBBlock :" + ObjEx.Message);
                 m_objLogFile.Error("GetAllCONNECTEDUSBBlock ==> " + ObjEx.StackTrace);
             }
+        }
+
+        /// <summary>
+        /// The stored PendriveId entries whose device is connected now, as GetAllUSBDevices lists them.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public Task<List<string>> GetAllWhiteListedUSBs()
+        {
+            return Task.FromResult(GetPendriveEntries(true, false));
+        }
+
+        /// <summary>
+        /// The stored entries not connected now while the ports are unblocked: kept blocked at the last unblock.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public Task<List<string>> GetAllAlreadyBlockedUSBs()
+        {
+            return Task.FromResult(GetPendriveEntries(false, false));
+        }
+
+        /// <summary>
+        /// The stored entries not connected now while the ports are blocked: allowed at the last block.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public Task<List<string>> GetUnblockedUsbs()
+        {
+            return Task.FromResult(GetPendriveEntries(false, true));
+        }
+
+        /// <summary>
+        /// Reads the state file's PendriveId entries as "name@id": the connected ones, or else the others
+        /// while the block flag equals blocked.
+        /// </summary>
+        private List<string> GetPendriveEntries(bool connected, bool blocked)
+        {
+            List<string> entries = new List<string>();
+            if (!connected && isBlockedPorts() != blocked)
+            {
+                return entries;
+            }
+            List<string> usbDevices = ObjUSBManagerService.GetAllUSBDevices();
+            XmlDocument stateDoc = new XmlDocument();
+            LoadXmlDocument(stateDoc);
+            foreach (XmlNode node in stateDoc.SelectNodes("/USBBlocker/PendriveId"))
+            {
+                string pendriveId = Encoding.UTF8.GetString(UnprotectData(Convert.FromBase64String(node.InnerText)));
+                string device = usbDevices.FirstOrDefault(x => x.Substring(x.IndexOf('@') + 1) == pendriveId);
+                if (connected && device != null)
+                {
+                    entries.Add(device);
+                }
+                else if (!connected && device == null)
+                {
+                    entries.Add(ObjUSBManagerService.GetUSBNameFromRegistry(pendriveId.Substring(pendriveId.LastIndexOf('\\') + 1)) + "@" + pendriveId);
+                }
+            }
+            return entries;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

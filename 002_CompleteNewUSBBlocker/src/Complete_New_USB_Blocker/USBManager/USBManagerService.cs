@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Management;
+using System.Threading.Tasks;
+using System.Xml.Serialization;
 using Microsoft.Win32;
+using UsbBlockLibrary;
 
 namespace Complete_New_USB_Blocker.USBManager
 {
@@ -38,9 +42,9 @@ namespace Complete_New_USB_Blocker.USBManager
                             string lastWord = myStringArray[myStringArray.Length - 1];
                             string usbName = GetUSBNameFromRegistry(lastWord);
 
-                            // Entries read "name : deviceId"; when no registry name is found the
-                            // null concatenates as empty, giving " : deviceId".
-                            usbName = usbName + " : " + valStr;
+                            // Entries read "name@deviceId"; when no registry name is found the
+                            // null concatenates as empty, giving "@deviceId".
+                            usbName = usbName + "@" + valStr;
                             usbs.Add(usbName);
                         }
                     }
@@ -94,6 +98,39 @@ namespace Complete_New_USB_Blocker.USBManager
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// Returns the XML of a MyClassList with one XmlData for each USB disk drive: its model, its
+        /// PNP device id and the drive letter of each of its logical disks, such as "E:".
+        /// </summary>
+        public Task<string> GetConnectedUSBS()
+        {
+            MyClassList usbs = new MyClassList();
+            using (ManagementObjectSearcher drives = new ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive WHERE InterfaceType='USB'"))
+            {
+                foreach (ManagementObject drive in drives.Get())
+                {
+                    using (ManagementObjectSearcher partitions = new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskDrive.DeviceID='" + drive["DeviceID"] + "'} WHERE AssocClass = Win32_DiskDriveToDiskPartition"))
+                    {
+                        foreach (ManagementObject partition in partitions.Get())
+                        {
+                            using (ManagementObjectSearcher disks = new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskPartition.DeviceID='" + partition["DeviceID"] + "'} WHERE AssocClass = Win32_LogicalDiskToPartition"))
+                            {
+                                foreach (ManagementObject disk in disks.Get())
+                                {
+                                    usbs.MyClass.Add(new XmlData { DriveLetter = disk["DeviceID"].ToString(), DeviceID = drive["PNPDeviceID"]?.ToString(), ModelNumber = drive["Model"]?.ToString() });
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            using (StringWriter writer = new StringWriter())
+            {
+                new XmlSerializer(typeof(MyClassList)).Serialize(writer, usbs);
+                return Task.FromResult(writer.ToString());
+            }
         }
     }
 }

@@ -1,5 +1,4 @@
 using log4net;
-using SysFrame.Helper;
 using System;
 using System.ComponentModel;
 using System.Drawing;
