@@ -30,6 +30,8 @@ namespace Security.Tests
             var thread = new Thread(() =>
             {
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                // Mono drops a timer started on a thread that has no message queue yet; a window makes one.
+                IntPtr queue = new Control().Handle;
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += (s, e) => Answer();
                 timer.Start();
