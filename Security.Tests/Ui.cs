@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -15,7 +16,7 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>
-    /// Runs a test on a UI thread of its own, answers the alerts and the validation prompt that the
+    /// Runs a test on the UI thread, answers the alerts and the validation prompt that the
     /// code shows there, and reaches the forms' private members.
     /// </summary>
     internal static class Ui
@@ -24,37 +25,56 @@ namespace Security.Tests
         public static readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
         public static Action<ValidationPrompt> Prompt;
 
-        public static void Run(Action body)
+        private static readonly BlockingCollection<Action> s_Work = new BlockingCollection<Action>();
+
+        /// <summary>
+        /// One UI thread serves every test: Mono posts each await's continuation to the thread that
+        /// made its first control, and drops a timer started on a thread without a message queue.
+        /// </summary>
+        static Ui()
         {
-            Exception error = null;
             var thread = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                // Mono drops a timer started on a thread that has no message queue yet; a window makes one.
                 IntPtr queue = new Control().Handle;
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += (s, e) => Answer();
                 timer.Start();
-                try
+                foreach (Action work in s_Work.GetConsumingEnumerable())
                 {
-                    body();
-                }
-                catch (Exception ex)
-                {
-                    error = ex;
-                }
-                timer.Stop();
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    form.Dispose();
+                    work();
                 }
             });
+            thread.IsBackground = true;
             thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        public static void Run(Action body)
+        {
+            Exception error = null;
             Alerts.Clear();
             Answers.Clear();
             Prompt = null;
-            thread.Start();
-            thread.Join();
+            using (var done = new ManualResetEventSlim())
+            {
+                s_Work.Add(() =>
+                {
+                    try
+                    {
+                        body();
+                    }
+                    catch (Exception ex)
+                    {
+                        error = ex;
+                    }
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        form.Dispose();
+                    }
+                    done.Set();
+                });
+                done.Wait();
+            }
             if (error != null)
             {
                 ExceptionDispatchInfo.Capture(error).Throw();
