@@ -24,6 +24,7 @@ namespace Security.Tests
         public static readonly List<string> Alerts = new List<string>();
         public static readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
         public static Action<ValidationPrompt> Prompt;
+        private static bool s_Answering;
 
         private static readonly BlockingCollection<Action> s_Work = new BlockingCollection<Action>();
 
@@ -90,11 +91,17 @@ namespace Security.Tests
                     Alerts.Add((string)Get(form, "msgbox_text"));
                     form.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
                 }
-                else if (form is ValidationPrompt prompt && prompt.Visible && Prompt != null)
+                else if (form is ValidationPrompt prompt && prompt.Visible && !s_Answering)
                 {
-                    Action<ValidationPrompt> answer = Prompt;
+                    // A prompt that the test did not expect is recorded and closed.
+                    Action<ValidationPrompt> answer = Prompt ?? (p => { Alerts.Add("unexpected prompt"); p.Close(); });
                     Prompt = null;
-                    prompt.BeginInvoke(new Action(() => answer(prompt)));
+                    s_Answering = true;
+                    prompt.BeginInvoke(new Action(() =>
+                    {
+                        answer(prompt);
+                        s_Answering = false;
+                    }));
                 }
             }
         }
