@@ -22,6 +22,7 @@ namespace Security.Tests
     internal static class Ui
     {
         public static readonly List<string> Alerts = new List<string>();
+        public static readonly List<string> Titles = new List<string>();
         public static readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
         public static Action<ValidationPrompt> Prompt;
         private static bool s_Answering;
@@ -54,6 +55,7 @@ namespace Security.Tests
         {
             Exception error = null;
             Alerts.Clear();
+            Titles.Clear();
             Answers.Clear();
             Prompt = null;
             using (var done = new ManualResetEventSlim())
@@ -89,6 +91,7 @@ namespace Security.Tests
                 if (form.GetType().Name == "MessageBoxForm" && form.Visible)
                 {
                     Alerts.Add((string)Get(form, "msgbox_text"));
+                    Titles.Add(form.Text);
                     form.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
                 }
                 else if (form is ValidationPrompt prompt && prompt.Visible && !s_Answering)
