@@ -77,14 +77,14 @@ namespace Security.Tests
         private static void Block(USBBlocker form)
         {
             AnswerPrompt("machine-pass", "Password1");
-            Ui.Click(form, "btnBlock_Click");
+            form.btnBlock.PerformClick();
             Ui.WaitFor(() => Ui.Alerts.Any(a => a.StartsWith("USB(s) blocked")) && Tab(form) == "tabUnblock");
         }
 
         private static void Unblock(USBBlocker form)
         {
             AnswerPrompt("machine-pass", "Password1");
-            Ui.Click(form, "btnUnblocking_ClickAsync");
+            form.btnUnblock.PerformClick();
             Ui.WaitFor(() => Ui.Alerts.Contains("USB(s) unblocked successfully"));
         }
 
@@ -161,13 +161,17 @@ namespace Security.Tests
             Ui.Run(() =>
             {
                 USBBlocker form = Open();
+                Ui.Get<CheckBox>(form, "checkBox_Allow_Specific_USB").Checked = true;
+                Ui.WaitFor(() => Ui.Get<ComboBox>(form, "CMB_USBLISTS").Items.Count == 2);
+                Ui.Get<ComboBox>(form, "CMB_USBLISTS").SelectedIndex = 0;
+                Ui.Click(form, "BTN_Allow_Click");
                 Block(form);
                 Ui.Alerts.Clear();
                 var keep = Ui.Get<CheckBox>(form, "CHK_UnblockSpecific");
                 keep.Checked = true;
                 keep.Checked = false;
                 keep.Checked = true;
-                Ui.Click(form, "btnUnblocking_ClickAsync");
+                form.btnUnblock.PerformClick();
                 Assert.Equal(new[] { "Please add the USB id for Blocking" }, Ui.Alerts);
                 var devices = Ui.Get<ComboBox>(form, "cmb_BlockSpecificUSB");
                 Ui.WaitFor(() => devices.Items.Count == 2);

@@ -124,9 +124,10 @@ namespace Complete_New_USB_Blocker
                     return;
                 }
 
-                // The form is hidden, not closed, so the caller can still read MasterPass_Status.
+                // Closing a modal form ends ShowDialog without disposing it, so the caller can still
+                // read MasterPass_Status; Mono leaves the main window disabled after a Hide.
                 MasterPass_Status = true;
-                this.Hide();
+                this.Close();
             }
             catch (Exception exception)
             {
