@@ -200,6 +200,7 @@ namespace Security.Tests
                 Ui.Get<ComboBox>(form, "CMB_USBLISTS").SelectedIndex = 0;
                 Ui.Click(form, "BTN_Allow_Click");
                 Block(form);
+                Assert.Equal(new[] { EntryA.Substring(EntryA.IndexOf('@') + 1) }, StoredIds());
                 form.Dispose();
 
                 form = Open();
