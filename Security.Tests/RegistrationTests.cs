@@ -72,7 +72,6 @@ namespace Security.Tests
                 string code = Regex.Match(Outbox()[0], @"\n(\d{6})\n").Groups[1].Value;
                 Type(form, "txtOTP", "");
                 Ui.Click(form, "btnValidate_Click");
-                Assert.Equal(Ui.Text("ENTER_OTP"), Ui.Get<Label>(form, "lblOTP_ERROR").Text);
                 for (int i = 0; i < 3; i++)
                 {
                     Assert.Equal(Ui.Text(i == 0 ? "ENTER_OTP" : "INVALID_OTP"), Ui.Get<Label>(form, "lblOTP_ERROR").Text);
