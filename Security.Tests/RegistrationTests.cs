@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Complete_New_USB_Blocker;
+using Complete_New_USB_Blocker.Helper;
 using Microsoft.Data.Sqlite;
 using SysStartUpHelper;
 using UIGadgets;
@@ -115,6 +116,11 @@ namespace Security.Tests
 
                 Register(form, "user@domain.com", "Password1");
                 Assert.Equal(new[] { Ui.Text("REGISTRATION_SUCESS") }, Ui.Alerts);
+                string greeting = Assert.Single(Outbox());
+                EmailConfigurationHelper.EmailMessage sent = EmailConfigurationHelper.GetEmailMessage();
+                Assert.Contains("From: " + sent.FromAddress + "\n", greeting);
+                Assert.Contains("To: user@domain.com\n", greeting);
+                Assert.Contains("Cc: " + string.Join(", ", sent.CcAddresses) + "\n", greeting);
                 Assert.Equal("Forgot Password", Ui.Get<TabPage>(form, "tab_Registration").Text);
                 using (var connection = new SqliteConnection("Data Source=LicenseKeys.cs"))
                 {
@@ -148,10 +154,11 @@ namespace Security.Tests
                     Ui.Click(form, "btnSendPass_Click");
                     Assert.Equal(Ui.Text(message), Ui.Get<Label>(form, "lblError_InvalidEmail").Text);
                 }
-                Assert.Empty(Outbox());
+                Assert.Single(Outbox());
                 Type(form, "txtEmailForgotten", "john.doe@domain.com");
                 Ui.Click(form, "btnSendPass_Click");
-                string mail = Assert.Single(Outbox());
+                Assert.Equal(2, Outbox().Length);
+                string mail = Outbox().Last();
                 Assert.Contains("To: john.doe@domain.com", mail);
                 Assert.Contains("Password1", mail);
                 Assert.Equal(Ui.Text("SENT_EMAIL"), Ui.Alerts.Last());

@@ -279,19 +279,19 @@ namespace Complete_New_USB_Blocker
         /// Tenant of the mail service sign-in
         /// </summary>
         [SuppressMessage("Microsoft.Security", "CA2104:DoNotDeclareReadOnlyMutableReferenceTypes", Justification = "This variable is read only access")]
-        internal static string REDIRECTED_EMAIL = "mail-tenant-id";
+        internal static string REDIRECTED_EMAIL = Helper.EmailConfigurationHelper.GetTenantID();
 
         /// <summary>
         /// Client of the mail service sign-in
         /// </summary>
         [SuppressMessage("Microsoft.Security", "CA2104:DoNotDeclareReadOnlyMutableReferenceTypes", Justification = "This variable is read only access")]
-        internal static string TENANT_ID = "mail-client-id";
+        internal static string TENANT_ID = Helper.EmailConfigurationHelper.GetClientID();
 
         /// <summary>
         /// Secret of the mail service sign-in
         /// </summary>
         [SuppressMessage("Microsoft.Security", "CA2104:DoNotDeclareReadOnlyMutableReferenceTypes", Justification = "This variable is read only access")]
-        internal static string MYAPP_SERVICE_APP_REG_MAPI = "mail-client-secret";
+        internal static string MYAPP_SERVICE_APP_REG_MAPI = Helper.EmailConfigurationHelper.GetClientSecret();
 
         /// <summary>
         /// Log text when an OTP is generated

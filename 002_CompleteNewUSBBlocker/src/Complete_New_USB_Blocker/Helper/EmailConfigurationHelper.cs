@@ -8,15 +8,15 @@ namespace Complete_New_USB_Blocker.Helper
     {
         public static string GetTenantID()
         {
-            return "### TODO: Replace with the Tenant ID. ###";
+            return "mail-tenant-id";
         }
         public static string GetClientID()
         {
-            return "### TODO: Replace with the Client ID (Application ID). ###";
+            return "mail-client-id";
         }
         public static string GetClientSecret()
         {
-            return "### TODO: Replace with a valid client secret. ###";
+            return "mail-client-secret";
         }
         /// <summary>
         /// Returns a new instance on each call, so callers may change it freely. ToAddress is left
