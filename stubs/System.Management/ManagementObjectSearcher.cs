@@ -2,10 +2,12 @@
 // The devices are the elements of the XML file that SECURITY_WMI_FILE names, read at each query: the element's
 // name is the WMI class, its attributes the properties. "SELECT * FROM Class [WHERE Prop = value]" picks a class;
 // "ASSOCIATORS OF {Class.Key='value'} WHERE AssocClass = Link" follows the Link elements, whose attributes name the
-// DeviceIDs of the objects they join. InvokeMethod("Disable"/"Enable") sets Status to "Error"/"OK" and saves the file.
+// DeviceIDs of the objects they join. InvokeMethod("Disable"/"Enable") sets Status to "Error"/"OK" and saves the file
+// whole to a temporary file beside it, then puts that in its place in one step, so a reader never sees a part of it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
@@ -104,7 +106,9 @@ namespace System.Management
             if (methodName == "Disable" || methodName == "Enable")
             {
                 m_Element.SetAttributeValue("Status", methodName == "Disable" ? "Error" : "OK");
-                m_Document.Save(m_Path);
+                string temporary = m_Path + ".tmp";
+                m_Document.Save(temporary);
+                File.Replace(temporary, m_Path, null);
                 return null;
             }
             throw new InvalidOperationException("Method not found: " + methodName);
