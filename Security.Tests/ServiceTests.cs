@@ -67,12 +67,12 @@ namespace Security.Tests
             return service;
         }
 
-        /// <summary>The service has no stop of its own: its worker restarts at each end, so the test ends it.</summary>
+        /// <summary>The service has no stop of its own: its worker restarts at each end, so the test ends it by a failed device query.</summary>
         private static void Stop(PrinovexServiceNew service)
         {
             var worker = Ui.Get<BackgroundWorker>(service, "m_BackGroundIndexProgress");
             worker.RunWorkerCompleted -= (RunWorkerCompletedEventHandler)Delegate.CreateDelegate(typeof(RunWorkerCompletedEventHandler), service, "m_BackGroundIndexProgress_RunWorkerCompleted");
-            Ui.Set(service, "xmlFilePath", null);
+            Environment.SetEnvironmentVariable("SECURITY_WMI_FILE", null);
             Stopwatch watch = Stopwatch.StartNew();
             while (worker.IsBusy && watch.ElapsedMilliseconds < 15000)
             {

@@ -80,6 +80,12 @@ namespace SolroVik
 		}
 		private void m_BackGroundIndexProgress_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
+			// A failed pass is logged, and the worker starts again after a pause rather than at once.
+			if (e.Error != null)
+			{
+				eventLog1.WriteEntry("USB check failed: " + e.Error.Message, EventLogEntryType.Error);
+				System.Threading.Thread.Sleep(1000);
+			}
 			m_BackGroundIndexProgress.RunWorkerAsync();
 		}
 		/// <summary>
@@ -195,7 +201,8 @@ namespace SolroVik
 		/// </summary>
 		public bool isBlockedPorts(XmlNode pendriveNodes1)
 		{
-			return Convert.ToBoolean(DecryptString(pendriveNodes1.InnerText, "520898"));
+			// Without a block flag the ports count as unblocked.
+			return pendriveNodes1 != null && Convert.ToBoolean(DecryptString(pendriveNodes1.InnerText, "520898"));
 		}
 		/// <summary>
 		/// decrypt string
@@ -220,6 +227,13 @@ namespace SolroVik
 		}
 		private void LoadXmlDocument(XmlDocument xmlDoc)
 		{
+			// The state file may be put in place after the service starts: until it is there, its
+			// path is looked for again at each load and the document stays as it was.
+			xmlFilePath = xmlFilePath ?? GetXMLFilePath();
+			if (xmlFilePath == null)
+			{
+				return;
+			}
 			int retryCount = 0;
 			while (retryCount < 3)
 			{
@@ -279,8 +293,8 @@ namespace SolroVik
 			serviceStatus.dwWaitHint = 100000;
 			SetServiceStatus(this.ServiceHandle, ref serviceStatus);
 			InitializeBackgroundWorker();
-			m_BackGroundIndexProgress.RunWorkerAsync();
 			xmlFilePath = GetXMLFilePath();
+			m_BackGroundIndexProgress.RunWorkerAsync();
 			serviceStatus.dwCurrentState = ServiceState.SERVICE_RUNNING;
 			SetServiceStatus(this.ServiceHandle, ref serviceStatus);
 		}

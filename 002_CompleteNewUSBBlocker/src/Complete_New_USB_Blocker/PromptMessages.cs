@@ -270,6 +270,12 @@ namespace Complete_New_USB_Blocker
         internal static string BLOCK_SUCESS_FULL = "USB(s) blocked successfully";
 
         /// <summary>
+        /// Message to be displayed when blocking fails
+        /// </summary>
+        [SuppressMessage("Microsoft.Security", "CA2104:DoNotDeclareReadOnlyMutableReferenceTypes", Justification = "This variable is read only access")]
+        internal static string BLOCK_FAILED = "USB(s) could not be blocked. Please try again.";
+
+        /// <summary>
         /// The database file in the working folder
         /// </summary>
         [SuppressMessage("Microsoft.Security", "CA2104:DoNotDeclareReadOnlyMutableReferenceTypes", Justification = "This variable is read only access")]

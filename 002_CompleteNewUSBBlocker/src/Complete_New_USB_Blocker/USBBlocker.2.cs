@@ -305,12 +305,13 @@ namespace Complete_New_USB_Blocker
 
         private void worker_DoWork(object sender, DoWorkEventArgs e)
         {
+            // Each step is waited for, so a failed one ends the work with its error.
             RemoveAllPendrives(xmlDoc);
-            ProcessBlockingAsync();
-            SaveXmlDocument(xmlDoc);
-            SetUSBIdsBlockPortsAsync();
+            ProcessBlockingAsync().Wait();
+            SaveXmlDocument(xmlDoc).Wait();
+            SetUSBIdsBlockPortsAsync().Wait();
 
-            SaveXmlDocument(xmlDoc);
+            SaveXmlDocument(xmlDoc).Wait();
         }
 
         //*****SET USB REGISTRY KEYS TO VALUE OF 4*********
@@ -319,7 +320,8 @@ namespace Complete_New_USB_Blocker
 
         private async Task SetUSBIdsBlockPortsAsync()
         {
-            btnBlock.Enabled = false;
+            // This runs on the background worker's thread, so the button is changed on the UI thread.
+            this.BeginInvoke(new Action(() => btnBlock.Enabled = false));
             RegistryKey USBSTORKey = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\USBSTOR", true);
             if (USBSTORKey != null)
             {
@@ -403,6 +405,14 @@ namespace Complete_New_USB_Blocker
             Gif_Picturebox.Visible = false;
             Gif_Picturebox.Enabled = false;
             Gif_Picturebox.Refresh();
+            // A failed block is reported, and the Block button is enabled again for another try.
+            if (e.Error != null)
+            {
+                m_objLogFile.Error("Blocking failed: " + e.Error);
+                btnBlock.Enabled = true;
+                Util.ShowAlert(PromptMessages.TITLE_NAME, PromptMessages.BLOCK_FAILED, Choice.OK);
+                return;
+            }
             //SET UI FOR UNBLOCK
             this.MainTabs.SelectedTab = this.tabUnblock;
             btnUnblock.Enabled = true;
@@ -528,6 +538,8 @@ namespace Complete_New_USB_Blocker
                             }
 
                             btnBlock.Enabled = false;
+                            // Handlers left from an earlier block are removed first, so each runs once.
+                            UnSuscribeBW();
                             worker.DoWork += new DoWorkEventHandler(worker_DoWork);
                             worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker1_RunWorkerCompleted);
                             worker.ProgressChanged += new ProgressChangedEventHandler(backgroundWorker1_ProgressChanged);

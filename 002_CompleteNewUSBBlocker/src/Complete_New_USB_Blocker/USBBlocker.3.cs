@@ -315,7 +315,7 @@ namespace Complete_New_USB_Blocker
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                m_objLogFile.Error("btnUnblock_Click: " + ex);
             }
         }
 
@@ -513,7 +513,8 @@ namespace Complete_New_USB_Blocker
                     string subjectSend = "USB Blocker";
                     if (checkBox_ForgotPWD.Checked == true)
                     {
-                        bool bState = SendEmail(ProductLabel.EMAIL_REGISTRATION_FOR_REGISTRATION, txtEmailForgotten.Text, messageSend, subjectSend, PromptMessages.REDIRECTED_EMAIL, "<client-id>", PromptMessages.MYAPP_SERVICE_APP_REG_MAPI);
+                        // The box may still hold the hint, so the mail goes to the registered address.
+                        bool bState = SendEmail(ProductLabel.EMAIL_REGISTRATION_FOR_REGISTRATION, HashEmail_db, messageSend, subjectSend, PromptMessages.REDIRECTED_EMAIL, "<client-id>", PromptMessages.MYAPP_SERVICE_APP_REG_MAPI);
                         if (bState)
                         {
                             PrinoVex.Gadgets.Util.ShowAlert(ProductLabel.PRODUCT_NAME, PromptMessages.SENT_EMAIL, PrinoVex.Gadgets.Choice.OK);

@@ -53,8 +53,8 @@ namespace Complete_New_USB_Blocker
         }
 
         /// <summary>
-        /// Confirming exit kills every process whose name starts with the product name, including
-        /// this one. Declining cancels the close and keeps the form open.
+        /// Confirming exit kills every other process whose name starts with the product name; this
+        /// one ends as its window closes. Declining cancels the close and keeps the form open.
         /// </summary>
         private void USBBlocker_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -64,7 +64,7 @@ namespace Complete_New_USB_Blocker
             {
                 foreach (System.Diagnostics.Process p in Process.GetProcesses())
                 {
-                    if (p.ProcessName.StartsWith("Complete_NEW_USB_BLocker"))
+                    if (p.ProcessName.StartsWith("Complete_NEW_USB_BLocker") && p.Id != Process.GetCurrentProcess().Id)
                     {
                         p.Kill();
                     }

@@ -130,8 +130,11 @@ namespace Complete_New_USB_Blocker
         }
         catch (Exception ex)
         {
-            // Exceptions are only logged, so the user sees no alert when unblocking fails.
+            // A failed unblock is reported, and the Unblock button is enabled again.
             m_objLogFile.Error("#########Unblocking#########" + ex.ToString());
+            sqlite_conn.Close();
+            btnUnblock.Enabled = true;
+            Util.ShowAlert("Info", "USB(s) could not be unblocked", Choice.OK);
         }
     }
 
@@ -166,7 +169,7 @@ namespace Complete_New_USB_Blocker
                     }
                 }
             }
-            SaveXmlDocument(xmlDoc);
+            await SaveXmlDocument(xmlDoc);
             await Task.Run(() =>
             {
                 DataProvider.UserContext context = new DataProvider.UserContext();
@@ -181,7 +184,7 @@ namespace Complete_New_USB_Blocker
             XmlNode node = xmlDoc.SelectSingleNode("USBBlocker/BlockUSB");
             string nodevalue = EncryptString("True", FixedData.keyString);
             node.FirstChild.Value = nodevalue;
-            SaveXmlDocument(xmlDoc);
+            await SaveXmlDocument(xmlDoc);
 
             if (checkBox_Allow_Specific_USB.Checked)
             {
@@ -194,7 +197,7 @@ namespace Complete_New_USB_Blocker
                     {
                         pendriveId = item.ToString().Substring(index + 1);
                         AddPendriveId(xmlDoc, pendriveId);
-                        SaveXmlDocument(xmlDoc);
+                        await SaveXmlDocument(xmlDoc);
                     }
                 }
             }
@@ -212,7 +215,7 @@ namespace Complete_New_USB_Blocker
         private async Task SaveXmlDocument(XmlDocument xmlDoc)
         {
             // Saving is tried up to three times when it fails with an IOException. The loop stops
-            // after the first save that succeeds.
+            // after the first save that succeeds; the third failure reaches the caller.
             for (int i = 0; i < 3; i++)
             {
                 try
@@ -222,6 +225,10 @@ namespace Complete_New_USB_Blocker
                 }
                 catch (IOException ex)
                 {
+                    if (i == 2)
+                    {
+                        throw;
+                    }
                 }
             }
         }

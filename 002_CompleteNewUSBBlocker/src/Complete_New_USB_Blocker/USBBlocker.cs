@@ -534,6 +534,15 @@ namespace Complete_New_USB_Blocker
 
             try
             {
+                // The list is filled anew at each call, so a tab switch does not list a device twice.
+                if (!CHK_UnblockSpecific.Checked)
+                {
+                    listBox_BlockSpecific.Items.Clear();
+                }
+                else
+                {
+                    cmb_BlockSpecificUSB.Items.Clear();
+                }
                 AlreadyUnblockedUSBS = await GetUnblockedUsbs();
 
                 if (AlreadyUnblockedUSBS.Count > 0)
@@ -546,7 +555,7 @@ namespace Complete_New_USB_Blocker
                         }
                         else
                         {
-                            CMB_USBLISTS.Items.Add(x);
+                            cmb_BlockSpecificUSB.Items.Add(x);
                         }
                     });
                 }
@@ -565,7 +574,7 @@ namespace Complete_New_USB_Blocker
                         }
                         else
                         {
-                            CMB_USBLISTS.Items.Add(x);
+                            cmb_BlockSpecificUSB.Items.Add(x);
                         }
                     }
                 }
@@ -642,6 +651,15 @@ namespace Complete_New_USB_Blocker
                 List<string> WhitelistedUSBS = new List<string>();
                 List<string> AlreadyBlockedUSBS = new List<string>();
 
+                // The list is filled anew at each call, so a tab switch does not list a device twice.
+                if (!checkBox_Allow_Specific_USB.Checked)
+                {
+                    listBox_ListOfUSB.Items.Clear();
+                }
+                else
+                {
+                    CMB_USBLISTS.Items.Clear();
+                }
                 AlreadyBlockedUSBS = await GetAllAlreadyBlockedUSBs();
 
                 if (AlreadyBlockedUSBS.Count > 0)
@@ -812,9 +830,9 @@ namespace Complete_New_USB_Blocker
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool isBlockedPorts()
         {
-            LoadXmlDocument(xmlDoc);
             try
             {
+                LoadXmlDocument(xmlDoc);
                 //******** Get the Block USB Node. ********
                 System.Xml.XmlNode node = xmlDoc.SelectSingleNode("USBBlocker/BlockUSB");
 

@@ -277,7 +277,7 @@ namespace Complete_New_USB_Blocker
             // txtValidationPass
             // 
             this.txtValidationPass.Location = new System.Drawing.Point(241, 74);
-            this.txtValidationPass.Multiline = true;
+            this.txtValidationPass.Multiline = false;
             this.txtValidationPass.Name = "txtValidationPass";
             this.txtValidationPass.PasswordChar = '*';
             this.txtValidationPass.Size = new System.Drawing.Size(248, 28);
@@ -286,7 +286,7 @@ namespace Complete_New_USB_Blocker
             // txtMachine_Pass
             // 
             this.txtMachine_Pass.Location = new System.Drawing.Point(241, 16);
-            this.txtMachine_Pass.Multiline = true;
+            this.txtMachine_Pass.Multiline = false;
             this.txtMachine_Pass.Name = "txtMachine_Pass";
             this.txtMachine_Pass.PasswordChar = '*';
             this.txtMachine_Pass.Size = new System.Drawing.Size(248, 29);
