@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Security.Principal;
 using System.Text;
@@ -155,6 +156,64 @@ namespace Security.Tests
             });
         }
 
+        /// <summary>
+        /// Runs the body while a reader shares the state file only for reading, as the service does, so
+        /// that each save fails; Mono empties the file at such a save, so its text is put back after.
+        /// </summary>
+        private static void WhileSavesFail(Action body)
+        {
+            string kept = File.ReadAllText(StateFile);
+            using (new FileStream(StateFile, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                body();
+            }
+            File.WriteAllText(StateFile, kept);
+        }
+
+        [Fact]
+        public void BlockAndUnblockReportAFailedStepAndCanBeTriedAgain()
+        {
+            Ui.Run(() =>
+            {
+                USBBlocker form = Open();
+                WhileSavesFail(() =>
+                {
+                    AnswerPrompt("machine-pass", "Password1");
+                    form.btnBlock.PerformClick();
+                    Ui.WaitFor(() => Ui.Alerts.Contains(Ui.Text("BLOCK_FAILED")));
+                    Assert.True(form.btnBlock.Enabled);
+                    Assert.Equal("tabBlock", Tab(form));
+                });
+                Assert.False(form.isBlockedPorts());
+                // Mono cannot change the rights of the USB storage service's key, so the registry step fails.
+                Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Services\USBSTOR").Close();
+                try
+                {
+                    Ui.Alerts.Clear();
+                    AnswerPrompt("machine-pass", "Password1");
+                    form.btnBlock.PerformClick();
+                    Ui.WaitFor(() => Ui.Alerts.Contains(Ui.Text("BLOCK_FAILED")));
+                }
+                finally
+                {
+                    Registry.LocalMachine.DeleteSubKeyTree(@"SYSTEM\CurrentControlSet\Services\USBSTOR");
+                }
+                Ui.Alerts.Clear();
+                Block(form);
+                Ui.Alerts.Clear();
+                WhileSavesFail(() =>
+                {
+                    AnswerPrompt("machine-pass", "Password1");
+                    form.btnUnblock.PerformClick();
+                    Ui.WaitFor(() => Ui.Alerts.Contains("USB(s) could not be unblocked"));
+                    Assert.True(form.btnUnblock.Enabled);
+                });
+                Assert.True(form.isBlockedPorts());
+                Unblock(form);
+                Assert.False(form.isBlockedPorts());
+            });
+        }
+
         [Fact]
         public void UnblockStoresTheDevicesKeptBlocked()
         {
@@ -195,6 +254,10 @@ namespace Security.Tests
                 unregistered.Dispose();
 
                 USBBlocker form = Open();
+                var tabs = Ui.Get<TabControl>(form, "MainTabs");
+                tabs.SelectedTab = Ui.Get<TabPage>(form, "tab_Registration");
+                tabs.SelectedTab = Ui.Get<TabPage>(form, "tabBlock");
+                Ui.Pump(200);
                 Assert.Equal(new[] { "SanDisk Cruzer" }, Ui.Get<ListBox>(form, "listBox_ListOfUSB").Items.Cast<string>());
                 Ui.Get<CheckBox>(form, "checkBox_Allow_Specific_USB").Checked = true;
                 Ui.Get<ComboBox>(form, "CMB_USBLISTS").SelectedIndex = 0;
@@ -205,7 +268,24 @@ namespace Security.Tests
 
                 form = Open();
                 Assert.Equal("tabUnblock", Tab(form));
-                Assert.Equal(new[] { EntryA }, Ui.Get<ListBox>(form, "listBox_BlockSpecific").Items.Cast<string>().Distinct());
+                Assert.Equal(new[] { EntryA }, Ui.Get<ListBox>(form, "listBox_BlockSpecific").Items.Cast<string>());
+                // With Block Specific USB ticked, the tab lists the allowed device in its own choices.
+                Ui.Get<CheckBox>(form, "CHK_UnblockSpecific").Checked = true;
+                tabs = Ui.Get<TabControl>(form, "MainTabs");
+                tabs.SelectedTab = Ui.Get<TabPage>(form, "tab_Registration");
+                tabs.SelectedTab = Ui.Get<TabPage>(form, "tabUnblock");
+                Ui.Pump(200);
+                Assert.Empty(Ui.Get<ComboBox>(form, "CMB_USBLISTS").Items);
+                Assert.Equal(new[] { EntryA, EntryB }, Ui.Get<ComboBox>(form, "cmb_BlockSpecificUSB").Items.Cast<string>());
+                form.Dispose();
+
+                // Without the state file the tabs still change, as unblocked.
+                File.Delete(StateFile);
+                form = Open();
+                tabs = Ui.Get<TabControl>(form, "MainTabs");
+                tabs.SelectedTab = Ui.Get<TabPage>(form, "tab_Registration");
+                tabs.SelectedTab = Ui.Get<TabPage>(form, "tabUnblock");
+                Assert.Equal("tabBlock", Tab(form));
             });
         }
 
@@ -240,6 +320,13 @@ namespace Security.Tests
             Ui.Run(() =>
             {
                 USBBlocker form = Open();
+                var shown = new ValidationPrompt();
+                foreach (string box in new[] { "txtMachine_Pass", "txtValidationPass" })
+                {
+                    // Mono draws each character of a box as its document's password character; a multiline box has none.
+                    object document = Ui.Get(Ui.Get<TextBox>(shown, box), "document");
+                    Assert.Equal("*", document.GetType().GetProperty("PasswordChar", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(document));
+                }
                 foreach (var (machine, master, warning) in new[] {
                     ("", "Password1", "Please enter Password."),
                     ("machine-pass", "", "Please enter Master Password."),

@@ -162,6 +162,16 @@ namespace Security.Tests
                 Assert.Contains("To: john.doe@domain.com", mail);
                 Assert.Contains("Password1", mail);
                 Assert.Equal(Ui.Text("SENT_EMAIL"), Ui.Alerts.Last());
+
+                // With the hint left in the box, the tick that then shows sends the mail to the registered address.
+                Type(form, "txtEmailForgotten", Ui.Text("HINT"));
+                Ui.Click(form, "btnSendPass_Click");
+                Assert.Equal(2, Outbox().Length);
+                var toRegistered = Ui.Get<CheckBox>(form, "checkBox_ForgotPWD");
+                Assert.True(toRegistered.Visible);
+                toRegistered.Checked = true;
+                Ui.Click(form, "btnSendPass_Click");
+                Assert.Contains("To: john.doe@domain.com\n", Outbox().Last());
             });
         }
 

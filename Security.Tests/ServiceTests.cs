@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Configuration.Install;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
@@ -113,14 +114,49 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void ServiceLeavesTheDevicesAloneWithoutAStateFile()
+        public void ServiceEnforcesAStateFilePutInPlaceAfterItStarted()
         {
             File.Delete(StateFile);
             PrinovexServiceNew service = Start();
-            Thread.Sleep(1000);
-            Stop(service);
-            Assert.Equal("OK", Status(Allowed));
-            Assert.Equal("OK", Status(Other));
+            try
+            {
+                Thread.Sleep(1000);
+                Assert.Equal("OK", Status(Allowed));
+                Assert.Equal("OK", Status(Other));
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SysUSBBlocker.json"), StateFile);
+                GuiWrites(true, Allowed);
+                WaitForStatus("OK", "Error");
+            }
+            finally
+            {
+                Stop(service);
+            }
+        }
+
+        [Fact]
+        public void ServiceLogsAFailedPassAndStartsAgain()
+        {
+            int Failures() => new EventLog("FendevoNewServiceLog").Entries.Cast<EventLogEntry>().Count(entry => entry.Message.StartsWith("USB check failed"));
+            int before = Failures();
+            // A state file that is only half written cannot be read.
+            File.WriteAllText(StateFile, "<USBBlocker><BlockUSB>");
+            PrinovexServiceNew service = Start();
+            try
+            {
+                Stopwatch watch = Stopwatch.StartNew();
+                while (Failures() == before)
+                {
+                    Assert.True(watch.ElapsedMilliseconds < 15000, "no failure was logged");
+                    Thread.Sleep(50);
+                }
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SysUSBBlocker.json"), StateFile, true);
+                GuiWrites(true, Allowed);
+                WaitForStatus("OK", "Error");
+            }
+            finally
+            {
+                Stop(service);
+            }
         }
 
         [Fact]
