@@ -123,7 +123,7 @@ namespace Security.Tests
                 Thread.Sleep(1000);
                 Assert.Equal("OK", Status(Allowed));
                 Assert.Equal("OK", Status(Other));
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SysUSBBlocker.json"), StateFile);
+                InstallStateFile();
                 GuiWrites(true, Allowed);
                 WaitForStatus("OK", "Error");
             }
@@ -149,7 +149,7 @@ namespace Security.Tests
                     Assert.True(watch.ElapsedMilliseconds < 15000, "no failure was logged");
                     Thread.Sleep(50);
                 }
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SysUSBBlocker.json"), StateFile, true);
+                InstallStateFile();
                 GuiWrites(true, Allowed);
                 WaitForStatus("OK", "Error");
             }

@@ -24,10 +24,16 @@ namespace Security.Tests
             Environment.SetEnvironmentVariable("SECURITY_ACCOUNTS_FILE", Path.Combine(Folder, "accounts"));
             Environment.SetEnvironmentVariable("SECURITY_MAIL_OUTBOX", Path.Combine(Folder, "outbox"));
             File.WriteAllText(Path.Combine(Folder, "wmi.xml"), "<Devices />");
-            Directory.CreateDirectory(Path.GetDirectoryName(StateFile));
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SysUSBBlocker.json"), StateFile, true);
+            InstallStateFile();
             Registry.LocalMachine.DeleteSubKeyTree(@"SoftWare\ScanOutConfig", false);
             USBBlocker.PreActivatedbtn = false;
+        }
+
+        /// <summary>Puts the shipped state file in place.</summary>
+        protected static void InstallStateFile()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(StateFile));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SysUSBBlocker.json"), StateFile, true);
         }
 
         /// <summary>Gives the WMI stand-in its devices.</summary>
