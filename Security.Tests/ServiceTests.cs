@@ -81,18 +81,30 @@ namespace Security.Tests
             }
         }
 
-        /// <summary>The GUI writes the state file by its own ProcessBlockingAsync or ProcessUnblockingAsync.</summary>
+        /// <summary>
+        /// The GUI writes the state file by its own ProcessBlockingAsync or ProcessUnblockingAsync. A save that meets the
+        /// running service's read fails, and Mono empties the file: then the file is put back and the write made again.
+        /// </summary>
         private static void GuiWrites(bool block, string device)
         {
-            Ui.Run(() =>
+            for (int attempt = 1; ; attempt++)
             {
-                var form = new USBBlocker("", LicenseTypeInfo.FullProduct, LicenseTypeInfo.NormalActivation);
-                form.isBlockedPorts();
-                Ui.Get<CheckBox>(form, block ? "checkBox_Allow_Specific_USB" : "CHK_UnblockSpecific").Checked = true;
-                Ui.Get<ListBox>(form, block ? "listBox_ListOfUSB" : "listBox_BlockSpecific").Items.Add("Disk@" + device.Replace("&amp;", "&"));
-                Task done = (Task)Ui.Click(form, block ? "ProcessBlockingAsync" : "ProcessUnblockingAsync");
-                Ui.WaitFor(() => done.IsCompleted);
-            });
+                Task done = null;
+                Ui.Run(() =>
+                {
+                    var form = new USBBlocker("", LicenseTypeInfo.FullProduct, LicenseTypeInfo.NormalActivation);
+                    form.isBlockedPorts();
+                    Ui.Get<CheckBox>(form, block ? "checkBox_Allow_Specific_USB" : "CHK_UnblockSpecific").Checked = true;
+                    Ui.Get<ListBox>(form, block ? "listBox_ListOfUSB" : "listBox_BlockSpecific").Items.Add("Disk@" + device.Replace("&amp;", "&"));
+                    done = (Task)Ui.Click(form, block ? "ProcessBlockingAsync" : "ProcessUnblockingAsync");
+                    Ui.WaitFor(() => done.IsCompleted);
+                });
+                if (!(done.Exception?.InnerException is IOException) || attempt == 10)
+                {
+                    return;
+                }
+                InstallStateFile();
+            }
         }
 
         [Fact]

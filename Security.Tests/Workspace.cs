@@ -29,11 +29,22 @@ namespace Security.Tests
             USBBlocker.PreActivatedbtn = false;
         }
 
-        /// <summary>Puts the shipped state file in place.</summary>
+        /// <summary>Puts the shipped state file in place, once a running service's read of it lets the copy through.</summary>
         protected static void InstallStateFile()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(StateFile));
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SysUSBBlocker.json"), StateFile, true);
+            for (int attempt = 1; ; attempt++)
+            {
+                try
+                {
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SysUSBBlocker.json"), StateFile, true);
+                    return;
+                }
+                catch (IOException) when (attempt < 20)
+                {
+                    System.Threading.Thread.Sleep(50);
+                }
+            }
         }
 
         /// <summary>Gives the WMI stand-in its devices.</summary>
