@@ -184,8 +184,8 @@ namespace Security.Tests
                 Assert.Matches(Ui.Text("PASSWORD_REGEX"), "Abcdefgh");
                 Assert.DoesNotMatch(Ui.Text("PASSWORD_REGEX"), "Abcdefg");
                 Assert.DoesNotMatch(Ui.Text("PASSWORD_REGEX"), "abcdefgh");
-                Assert.Matches(ProductLabel.EMIAL_VALIDATOR, "first.last@mail.domain.com");
-                Assert.DoesNotMatch(ProductLabel.EMIAL_VALIDATOR, "first.last@domain");
+                Assert.Matches(ProductLabel.EMAIL_VALIDATOR, "first.last@mail.domain.com");
+                Assert.DoesNotMatch(ProductLabel.EMAIL_VALIDATOR, "first.last@domain");
                 Assert.Matches(@"^\d{6}$", form.OTPFunction());
                 Assert.Equal("a***z@domain.com", form.EmailHint("abcdz@domain.com"));
             });

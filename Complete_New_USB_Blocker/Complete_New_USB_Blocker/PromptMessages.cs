@@ -285,19 +285,19 @@ namespace Complete_New_USB_Blocker
         /// Tenant of the mail service sign-in
         /// </summary>
         [SuppressMessage("Microsoft.Security", "CA2104:DoNotDeclareReadOnlyMutableReferenceTypes", Justification = "This variable is read only access")]
-        internal static string REDIRECTED_EMAIL = Helper.EmailConfigurationHelper.GetTenantID();
+        internal static string TENANT_ID = Helper.EmailConfigurationHelper.GetTenantID();
 
         /// <summary>
         /// Client of the mail service sign-in
         /// </summary>
         [SuppressMessage("Microsoft.Security", "CA2104:DoNotDeclareReadOnlyMutableReferenceTypes", Justification = "This variable is read only access")]
-        internal static string TENANT_ID = Helper.EmailConfigurationHelper.GetClientID();
+        internal static string CLIENT_ID = Helper.EmailConfigurationHelper.GetClientID();
 
         /// <summary>
         /// Secret of the mail service sign-in
         /// </summary>
         [SuppressMessage("Microsoft.Security", "CA2104:DoNotDeclareReadOnlyMutableReferenceTypes", Justification = "This variable is read only access")]
-        internal static string MYAPP_SERVICE_APP_REG_MAPI = Helper.EmailConfigurationHelper.GetClientSecret();
+        internal static string CLIENT_SECRET = Helper.EmailConfigurationHelper.GetClientSecret();
 
         /// <summary>
         /// Log text when an OTP is generated
@@ -380,7 +380,7 @@ namespace Complete_New_USB_Blocker
         {
             internal static string Demo_Validation = SysStartUpHelper.LicenseTypeInfo.DemoVersion;
             internal static string Full_Validation = SysStartUpHelper.LicenseTypeInfo.FullProduct;
-            internal static string process_StoreUSBBlockergriddata = DataProvider.LocalDBConnectionString.DBConnectionString;
+            internal static string connectionString = DataProvider.LocalDBConnectionString.DBConnectionString;
             internal static string searchPass = "SELECT User_Email, User_Password FROM User";
         }
     }

@@ -18,13 +18,13 @@ namespace Complete_New_USB_Blocker
 {
     public partial class USBBlocker : Form
     {
-        public bool SendEmail(string fromAddress, string toAddress, string message, string subject, string tenanatID, string clientID, string clientSecret)
+        public bool SendEmail(string fromAddress, string toAddress, string message, string subject, string tenantID, string clientID, string clientSecret)
         {
             try
             {
                 // Authenticate using Azure.Identity
                 var clientSecretCredential = new ClientSecretCredential(
-                    tenanatID,
+                    tenantID,
                     clientID,
                     clientSecret,
                     new TokenCredentialOptions
@@ -34,27 +34,27 @@ namespace Complete_New_USB_Blocker
                 // Create a GraphServiceClient instance
                 var graphServiceClient = new GraphServiceClient(clientSecretCredential);
 
-                string[] Sendard_ByEmail = toAddress.Split(',');
-                List<Recipient> ToRecipient = new List<Microsoft.Graph.Recipient>();
-                for (int i = 0; i < Sendard_ByEmail.Count(); i++)
+                string[] toAddresses = toAddress.Split(',');
+                List<Recipient> toRecipients = new List<Microsoft.Graph.Recipient>();
+                for (int i = 0; i < toAddresses.Length; i++)
                 {
-                    var ToRepeattemail = new Recipient();
-                    var ToCustemail = new EmailAddress();
-                    ToCustemail.Address = Sendard_ByEmail[i];
-                    ToRepeattemail.EmailAddress = ToCustemail;
-                    ToRecipient.Add(ToRepeattemail);
+                    var recipient = new Recipient();
+                    var emailAddress = new EmailAddress();
+                    emailAddress.Address = toAddresses[i];
+                    recipient.EmailAddress = emailAddress;
+                    toRecipients.Add(recipient);
                 }
                 // Compose the email
-                var MailMsg = new Microsoft.Graph.Message
+                var mailMessage = new Microsoft.Graph.Message
                 {
                     Subject = subject,
                     Body = new ItemBody { ContentType = BodyType.Html, Content = message },
-                    ToRecipients = ToRecipient,
+                    ToRecipients = toRecipients,
                 };
                 // Send the email       
                 graphServiceClient
                     .Users[fromAddress]
-                    .SendMail(MailMsg, true)
+                    .SendMail(mailMessage, true)
                     .Request()
                     .PostAsync()
                     .Wait();
@@ -84,15 +84,15 @@ namespace Complete_New_USB_Blocker
                 var graphServiceClient = new GraphServiceClient(clientSecretCredential);
 
 
-                string[] Sendard_ByEmail = toAddress.Split(',');
-                List<Recipient> ToRecipient = new List<Microsoft.Graph.Recipient>();
-                foreach (string toAddressStr in Sendard_ByEmail)
+                string[] toAddresses = toAddress.Split(',');
+                List<Recipient> toRecipients = new List<Microsoft.Graph.Recipient>();
+                foreach (string toAddressStr in toAddresses)
                 {
-                    var ToRepeattemail = new Recipient
+                    var recipient = new Recipient
                     {
                         EmailAddress = new EmailAddress { Address = toAddressStr }
                     };
-                    ToRecipient.Add(ToRepeattemail);
+                    toRecipients.Add(recipient);
                 }
 
                 // Add CC recipients
@@ -108,17 +108,17 @@ namespace Complete_New_USB_Blocker
 
 
                 // Compose the email
-                var MailMsg = new Microsoft.Graph.Message
+                var mailMessage = new Microsoft.Graph.Message
                 {
                     Subject = subject,
                     Body = new ItemBody { ContentType = BodyType.Html, Content = message },
-                    ToRecipients = ToRecipient,
+                    ToRecipients = toRecipients,
                     CcRecipients = ccRecipients
                 };
                 // Send the email       
                 graphServiceClient
                     .Users[fromAddress]
-                    .SendMail(MailMsg, true)
+                    .SendMail(mailMessage, true)
                     .Request()
                     .PostAsync()
                     .Wait();
@@ -153,7 +153,7 @@ namespace Complete_New_USB_Blocker
                         lbl_ErrorEmail.Visible = true;
                         return;
                     }
-                    if (!System.Text.RegularExpressions.Regex.IsMatch(txtEmail.Text, ProductLabel.EMIAL_VALIDATOR))
+                    if (!System.Text.RegularExpressions.Regex.IsMatch(txtEmail.Text, ProductLabel.EMAIL_VALIDATOR))
                     {
                         txtEmail.Text = "";
                         lbl_ErrorEmail.Text = PromptMessages.INVALID_FORMAT;
@@ -170,7 +170,7 @@ namespace Complete_New_USB_Blocker
 
                     string subjectSend = PromptMessages.PRODUCT_NAME_EMAIL;
                     
-                    bool bFlag = SendEmail(ProductLabel.EMAIL_REGISTRATION_FOR_REGISTRATION, txtEmail.Text, messageSend, subjectSend, PromptMessages.REDIRECTED_EMAIL, PromptMessages.TENANT_ID, PromptMessages.MYAPP_SERVICE_APP_REG_MAPI);
+                    bool bFlag = SendEmail(ProductLabel.EMAIL_REGISTRATION_FOR_REGISTRATION, txtEmail.Text, messageSend, subjectSend, PromptMessages.TENANT_ID, PromptMessages.CLIENT_ID, PromptMessages.CLIENT_SECRET);
                     if (bFlag)
                     {
                         PrinoVex.Gadgets.Util.ShowAlert(ProductLabel.PRODUCT_NAME,PromptMessages.VALIDATION_SENT, PrinoVex.Gadgets.Choice.OK);
@@ -194,15 +194,7 @@ namespace Complete_New_USB_Blocker
 
         private bool IsInternetConnected()
         {
-            var bFlag = NetworkInterface.GetIsNetworkAvailable();
-            if (bFlag)
-            {
-                return bFlag;
-            }
-            else
-            {
-                return bFlag;
-            }
+            return NetworkInterface.GetIsNetworkAvailable();
         }
 
         public string GenerateRandomOTP(int iOTPLength, string[] saAllowedCharacters)
@@ -247,8 +239,7 @@ namespace Complete_New_USB_Blocker
             m_objLogFile.Error(PromptMessages.OTP_GENERATFION);
             string[] saAllowedNumbers = { PromptMessages.A_NUM, PromptMessages.b_NUM, PromptMessages.C_NUM, PromptMessages.d_NUM, PromptMessages.E_NUM, PromptMessages.f_NUM, PromptMessages.G_NUM, PromptMessages.H_NUM, PromptMessages.I_NUM, PromptMessages.J_NUM };
 
-            string sOTP = GenerateRandomOTP(6, saAllowedNumbers);
-            return sOTP;
+            return GenerateRandomOTP(6, saAllowedNumbers);
         }
 
         private void btnValidate_Click(object sender, EventArgs e)
@@ -412,9 +403,8 @@ namespace Complete_New_USB_Blocker
 
         public string CheckEmail()
         {
-            SqliteConnection myConnection;
             string Email = null;
-            myConnection = new SqliteConnection(ProductLabel.CONNECTION_STRING);
+            SqliteConnection myConnection = new SqliteConnection(ProductLabel.CONNECTION_STRING);
             try
             {
                 myConnection.Open();
@@ -423,11 +413,9 @@ namespace Complete_New_USB_Blocker
             {
                 m_objLogFile.Error(PromptMessages.CHECK_EMAIL + Ex);
             }
-            SqliteCommand myCommand;
-            myCommand = myConnection.CreateCommand();
-            myCommand.CommandText = ProductLabel.QUERY_GO_FOR_DATE;
-            SqliteDataReader myReader = null;
-            myReader = myCommand.ExecuteReader();
+            SqliteCommand myCommand = myConnection.CreateCommand();
+            myCommand.CommandText = ProductLabel.QUERY_EMAIL_AND_PASSWORD;
+            SqliteDataReader myReader = myCommand.ExecuteReader();
             while (myReader.Read())
             {
                 Email = myReader.GetString(0);
@@ -440,15 +428,11 @@ namespace Complete_New_USB_Blocker
             string PassCheck = null;
             try
             {
-                SqliteConnection myConnection;
-                PassCheck = null;
-                myConnection = new SqliteConnection(ProductLabel.CONNECTION_STRING);
-                myConnection?.Open();
-                SqliteCommand myCommand;
-                myCommand = myConnection.CreateCommand();
-                myCommand.CommandText = ProductLabel.QUERY_GO_FOR_DATE;
-                SqliteDataReader myReader = null;
-                myReader = myCommand.ExecuteReader();
+                SqliteConnection myConnection = new SqliteConnection(ProductLabel.CONNECTION_STRING);
+                myConnection.Open();
+                SqliteCommand myCommand = myConnection.CreateCommand();
+                myCommand.CommandText = ProductLabel.QUERY_EMAIL_AND_PASSWORD;
+                SqliteDataReader myReader = myCommand.ExecuteReader();
                 while (myReader.Read())
                 {
                     PassCheck = myReader.GetString(1);
@@ -469,10 +453,10 @@ namespace Complete_New_USB_Blocker
             try
             {
                 string Email_Fromdb = CheckEmail();
-                string HashEmail_db = AES_Decrypt(Email_Fromdb, DefaultPass);
+                string registeredEmail = AES_Decrypt(Email_Fromdb, DefaultPass);
                 string Encryptpass = CheckPassInDB();
 
-                string PASSWORD = AES_Decrypt(Encryptpass, DefaultPass);
+                string password = AES_Decrypt(Encryptpass, DefaultPass);
                 bool bFlag = IsInternetConnected();
                 if (!bFlag)
                 {
@@ -485,7 +469,7 @@ namespace Complete_New_USB_Blocker
                     lbl_EmailHint.Visible = false;
                     return;
                 }
-                else if (txtEmailForgotten.Text != HashEmail_db && txtEmailForgotten.Text != PromptMessages.HINT)
+                else if (txtEmailForgotten.Text != registeredEmail && txtEmailForgotten.Text != PromptMessages.HINT)
                 {
                     txtEmailForgotten.Text = "";
                     lbl_EmailHint.Visible = false;
@@ -498,7 +482,7 @@ namespace Complete_New_USB_Blocker
                     string headline = Email_Headline[1];
                     string messageSend = "";
                     messageSend = messageSend + PromptMessages.USBPASSWORD + "\n\n";
-                    messageSend = messageSend + PromptMessages.DEFAULT_PASS + PASSWORD + PromptMessages.NEWLINE;
+                    messageSend = messageSend + PromptMessages.DEFAULT_PASS + password + PromptMessages.NEWLINE;
                     messageSend = messageSend + PromptMessages.PRODUCT_NAME_EMAIL;
                     if (txtEmailForgotten.Text == PromptMessages.HINT)
                     {
@@ -514,7 +498,7 @@ namespace Complete_New_USB_Blocker
                     if (checkBox_ForgotPWD.Checked == true)
                     {
                         // The box may still hold the hint, so the mail goes to the registered address.
-                        bool bState = SendEmail(ProductLabel.EMAIL_REGISTRATION_FOR_REGISTRATION, HashEmail_db, messageSend, subjectSend, PromptMessages.REDIRECTED_EMAIL, "<client-id>", PromptMessages.MYAPP_SERVICE_APP_REG_MAPI);
+                        bool bState = SendEmail(ProductLabel.EMAIL_REGISTRATION_FOR_REGISTRATION, registeredEmail, messageSend, subjectSend, PromptMessages.TENANT_ID, "<client-id>", PromptMessages.CLIENT_SECRET);
                         if (bState)
                         {
                             PrinoVex.Gadgets.Util.ShowAlert(ProductLabel.PRODUCT_NAME, PromptMessages.SENT_EMAIL, PrinoVex.Gadgets.Choice.OK);
@@ -530,9 +514,9 @@ namespace Complete_New_USB_Blocker
                         }
 
                     }
-                    else if (txtEmailForgotten.Text.Equals(HashEmail_db))
+                    else if (txtEmailForgotten.Text.Equals(registeredEmail))
                     {
-                        bool bState = SendEmail(ProductLabel.EMAIL_REGISTRATION_FOR_REGISTRATION, txtEmailForgotten.Text, messageSend, subjectSend, PromptMessages.REDIRECTED_EMAIL, "<client-id>", PromptMessages.MYAPP_SERVICE_APP_REG_MAPI);
+                        bool bState = SendEmail(ProductLabel.EMAIL_REGISTRATION_FOR_REGISTRATION, txtEmailForgotten.Text, messageSend, subjectSend, PromptMessages.TENANT_ID, "<client-id>", PromptMessages.CLIENT_SECRET);
                         if (bState)
                         {
                             PrinoVex.Gadgets.Util.ShowAlert(ProductLabel.PRODUCT_NAME, PromptMessages.SENT_EMAIL, PrinoVex.Gadgets.Choice.OK);

@@ -68,9 +68,6 @@ namespace Complete_New_USB_Blocker
         {
             try
             {
-                int flag = 1;                
-                string selectDir = Directory.GetCurrentDirectory();
-
                 // Empty fields are rejected before any credential check or database read.
                 if (txtMachine_Pass.Text == "")
                 {
@@ -143,9 +140,8 @@ namespace Complete_New_USB_Blocker
             string value = null;
             try
             {
-                var connection = new SqliteConnection(PromptMessages.Constants.process_StoreUSBBlockergriddata);
+                var connection = new SqliteConnection(PromptMessages.Constants.connectionString);
                 connection.Open();
-                bool flag = false;
 
                 var searchCommand = connection.CreateCommand();
                 searchCommand.CommandText = PromptMessages.Constants.searchPass;

@@ -9,9 +9,9 @@ namespace UIGadgets
     {
         public const string PRODUCT_NAME = "Complete! New USB Blocker";
         public const string FONT_TYPE = "Microsoft Sans Serif";
-        public const string EMIAL_VALIDATOR = @"^[A-Za-z0-9._%+-]+@[A-Za-z0-9-]+(\.[A-Za-z0-9-]+)*\.[A-Za-z]{2,}$";
+        public const string EMAIL_VALIDATOR = @"^[A-Za-z0-9._%+-]+@[A-Za-z0-9-]+(\.[A-Za-z0-9-]+)*\.[A-Za-z]{2,}$";
         public const string EMAIL_REGISTRATION_FOR_REGISTRATION = "registration@vendor.example";
         public const string CONNECTION_STRING = LocalDBConnectionString.DBConnectionString;
-        public const string QUERY_GO_FOR_DATE = "SELECT User_Email, User_Password FROM User";
+        public const string QUERY_EMAIL_AND_PASSWORD = "SELECT User_Email, User_Password FROM User";
     }
 }
