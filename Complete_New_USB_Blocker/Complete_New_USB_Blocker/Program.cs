@@ -108,15 +108,7 @@ namespace Complete_New_USB_Blocker
         /// </summary>
         internal static bool IsNetworkAvailable()
         {
-            bool status = NetworkInterface.GetIsNetworkAvailable();
-            if (status )
-            {
-                return status;
-            }
-            else
-            {
-                return status;
-            }
+            return NetworkInterface.GetIsNetworkAvailable();
         }
 
     }

@@ -58,8 +58,7 @@ namespace Complete_New_USB_Blocker
         /// </summary>
         private void USBBlocker_FormClosing(object sender, FormClosingEventArgs e)
         {
-            DialogResult objDResult = DialogResult.None;
-            objDResult = SysFramework.Tools.SysUtil.ShowAlert("Complete_NEW_USB_BLocker", "Are you sure you want to Exit?", Choice.YesNo, IconType.INFORMATION);
+            DialogResult objDResult = SysFramework.Tools.SysUtil.ShowAlert("Complete_NEW_USB_BLocker", "Are you sure you want to Exit?", Choice.YesNo, IconType.INFORMATION);
             if (DialogResult.Yes == objDResult)
             {
                 foreach (System.Diagnostics.Process p in Process.GetProcesses())

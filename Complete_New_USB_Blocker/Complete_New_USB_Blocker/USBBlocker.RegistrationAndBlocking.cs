@@ -35,16 +35,11 @@ namespace Complete_New_USB_Blocker
         {
             try
             {
-                List<string> lstUsers = new List<string>();
-                lstUsers = LoadUsers();
-                String Domain = System.Environment.UserDomainName;
-                String MachineName = System.Environment.MachineName;
+                List<string> lstUsers = LoadUsers();
                 RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\StorageDevicePolicies", true);
-                RegistrySecurity registrySecurity = new RegistrySecurity();
-                registrySecurity = registryKey.GetAccessControl();
+                RegistrySecurity registrySecurity = registryKey.GetAccessControl();
 
                 string strOwnerPlusUser = System.Environment.UserDomainName + "\\" + System.Environment.UserName;
-                string strMachineAdmin = System.Environment.MachineName + "\\Administrators";
                 string strSYSTEM = @"NT AUTHORITY\SYSTEM";
                 string strDomain = @"NT AUTHORITY\NETWORK SERVICE";
                 string strDomainEveryOne = @"Everyone";
@@ -257,14 +252,7 @@ namespace Complete_New_USB_Blocker
             string clientId = EmailConfigurationHelper.GetClientID();
             string clientSecret = EmailConfigurationHelper.GetClientSecret();
 
-            bool status = SendEmailAfterRegistration(FromAddress, ToAddress, CcAddresses, _msg, _subject, tenantId, clientId, clientSecret);
-
-            if (status)
-            {
-                return true;
-            }
-
-            return false;
+            return SendEmailAfterRegistration(FromAddress, ToAddress, CcAddresses, _msg, _subject, tenantId, clientId, clientSecret);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -289,14 +277,7 @@ namespace Complete_New_USB_Blocker
         private bool IsPasswordValid(string str)
         {
             Regex regex = new Regex(PromptMessages.PASSWORD_REGEX);
-            if (!regex.IsMatch(txtPassword.Text))
-            {
-                return false;
-            }
-            else
-            {
-                return true;
-            }
+            return regex.IsMatch(txtPassword.Text);
         }
 
 
@@ -325,14 +306,11 @@ namespace Complete_New_USB_Blocker
             RegistryKey USBSTORKey = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\USBSTOR", true);
             if (USBSTORKey != null)
             {
-                RegistrySecurity registrySecurityUSBSTORKey = new RegistrySecurity();
-                registrySecurityUSBSTORKey = USBSTORKey.GetAccessControl();
+                RegistrySecurity registrySecurityUSBSTORKey = USBSTORKey.GetAccessControl();
                 string strOwnerPlusUser = System.Environment.UserDomainName + "\\" + System.Environment.UserName;
-                string strMachineAdmin = System.Environment.MachineName + "\\Administrators";
                 string strSYSTEM = @"NT AUTHORITY\SYSTEM";
                 string strDomain = @"NT AUTHORITY\NETWORK SERVICE";
                 string strDomainEveryOne = @"Everyone";
-                string userName = System.Environment.UserName;
 
                 NTAccount ownerAccount = new NTAccount(strOwnerPlusUser);
                 registrySecurityUSBSTORKey.SetOwner(ownerAccount);
@@ -352,14 +330,11 @@ namespace Complete_New_USB_Blocker
             RegistryKey WpcssKey = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\WpcUsbDkmUmdf", true);
             if (WpcssKey != null)
             {
-                RegistrySecurity registrySecurityWpcssKey = new RegistrySecurity();
-                registrySecurityWpcssKey = WpcssKey.GetAccessControl();
+                RegistrySecurity registrySecurityWpcssKey = WpcssKey.GetAccessControl();
                 string strOwnerPlusUser = System.Environment.UserDomainName + "\\" + System.Environment.UserName;
-                string strMachineAdmin = System.Environment.MachineName + "\\Administrators";
                 string strSYSTEM = @"NT AUTHORITY\SYSTEM";
                 string strDomain = @"NT AUTHORITY\NETWORK SERVICE";
                 string strDomainEveryOne = @"Everyone";
-                string userName = System.Environment.UserName;
 
                 NTAccount ownerAccount = new NTAccount(strOwnerPlusUser);
                 registrySecurityWpcssKey.SetOwner(ownerAccount);

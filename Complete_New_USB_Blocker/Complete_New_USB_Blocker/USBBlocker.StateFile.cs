@@ -19,11 +19,11 @@ namespace Complete_New_USB_Blocker
 {
     public partial class USBBlocker : Form
     {
-        private async void Testpost()
+        private async void StartPostBlockingOperation()
         {
             await Task.Run(() => PerformPostBlockingOperation());
         }
-        private async void DelayedPostOperation()
+        private async void StartPostUnblockingOperation()
         {
             await Task.Run(() => PerformPostUnblockingOperation());
         }
@@ -143,10 +143,9 @@ namespace Complete_New_USB_Blocker
             XmlDocument xmlDoc = new XmlDocument();
             LoadXmlDocument(xmlDoc);
 
-            XmlNode node5 = xmlDoc.SelectSingleNode("USBBlocker/BlockUSB");
+            XmlNode blockNode = xmlDoc.SelectSingleNode("USBBlocker/BlockUSB");
             // The block flag is stored encrypted, here as the text "False".
-            string s = EncryptString("False", FixedData.keyString);
-            node5.FirstChild.Value = s;
+            blockNode.FirstChild.Value = EncryptString("False", FixedData.keyString);
 
 
             // Existing unblock entries are cleared first, so the list afterwards holds only the
@@ -165,7 +164,6 @@ namespace Complete_New_USB_Blocker
                     {
                         string pendriveId = item.ToString().Substring(index + 1);
                         AddPendriveId(xmlDoc, pendriveId);
-                        pendriveId = null;
                     }
                 }
             }
@@ -182,8 +180,7 @@ namespace Complete_New_USB_Blocker
         {
             string pendriveId = string.Empty;
             XmlNode node = xmlDoc.SelectSingleNode("USBBlocker/BlockUSB");
-            string nodevalue = EncryptString("True", FixedData.keyString);
-            node.FirstChild.Value = nodevalue;
+            node.FirstChild.Value = EncryptString("True", FixedData.keyString);
             await SaveXmlDocument(xmlDoc);
 
             if (checkBox_Allow_Specific_USB.Checked)

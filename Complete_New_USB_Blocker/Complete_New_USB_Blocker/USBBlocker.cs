@@ -147,8 +147,6 @@ namespace Complete_New_USB_Blocker
 
                 m_objLogFile.Error("************************* USB Blocker started! *************************");
 
-                string f_CloudSaltMessage = "Before continuing, please confirm that the email-related work has been completed.";
-
                 m_objLogFile.Debug("************************* To publish smoothly please confirm that the email-related work has been completed............ *************************");
 
                 m_objLogFile.Error("************************* USB Blocker started! *************************");
@@ -356,12 +354,7 @@ namespace Complete_New_USB_Blocker
         {
             try
             {
-                if (File.Exists("LicenseKeys.cs"))
-                {
-                    return true;
-                }
-
-                return false;
+                return File.Exists(PromptMessages.DATABASE_FILE);
             }
             catch (Exception ObjEx)
             {
@@ -377,7 +370,6 @@ namespace Complete_New_USB_Blocker
             try
             {
                 SqliteConnection sqlite_Conn;
-                bool ValidURl = false;
                 sqlite_Conn = new SqliteConnection(LocalDBConnectionString.DBConnectionString);
                 sqlite_Conn.Open();
                 SqliteDataReader sqlite_datareader; SqliteCommand sqlite_cmd = sqlite_Conn.CreateCommand();
@@ -401,7 +393,7 @@ namespace Complete_New_USB_Blocker
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static List<string> LoadUsers()
         {
-            string DomainName = Environment.UserDomainName, MachineName = Environment.MachineName;
+            string MachineName = Environment.MachineName;
 
             List<string> UserNames = new List<string>();
             string path = string.Format(@"WinNT://{0}", MachineName);
@@ -415,8 +407,7 @@ namespace Complete_New_USB_Blocker
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void MainTabs_Selected(object sender, TabControlEventArgs e)
         {
-            bool isUnblock = false;
-            isUnblock = isBlockedPorts();
+            bool isUnblock = isBlockedPorts();
 
             bool registered = IsAlreadyRegistred();
 
@@ -467,7 +458,7 @@ namespace Complete_New_USB_Blocker
                 ImgPanel_Block.Visible = true;
                 btnUnblock.Hide();
                 GetAllCONNECTEDUSBBlock();
-                Testpost();
+                StartPostBlockingOperation();
             }
             else if (MainTabs.SelectedTab == tabUnblock)
             {
@@ -477,7 +468,7 @@ namespace Complete_New_USB_Blocker
                 btnSendPass.Hide();
                 ImgPanel_Unblock.Visible = true;
                 GetAllCONNECTEDUSBUnblock();
-                DelayedPostOperation();
+                StartPostUnblockingOperation();
             }
 
             // This follows the tab redirect above. isUnblock was read before any redirect, so it
@@ -562,8 +553,6 @@ namespace Complete_New_USB_Blocker
 
                 WhitelistedUSBS = await GetAllWhiteListedUSBs();
 
-                List<string> usbdevices = new List<string>();
-
                 if (WhitelistedUSBS.Count > 0)
                 {
                     foreach (string x in WhitelistedUSBS)
@@ -595,14 +584,14 @@ namespace Complete_New_USB_Blocker
                     // DriveType=2 selects removable logical disks. A device is matched when the
                     // WMI DeviceID, for example "E:", contains its upper-cased drive letter. A
                     // volume without a label gets a fixed placeholder name.
-                    ManagementObjectSearcher mobjx = new ManagementObjectSearcher("Select * from Win32_LogicalDisk where DriveType=2");
-                    ManagementObjectCollection colDiskx = mobjx.Get();
+                    ManagementObjectSearcher searcher = new ManagementObjectSearcher("Select * from Win32_LogicalDisk where DriveType=2");
+                    ManagementObjectCollection removableDisks = searcher.Get();
                     string driveLetter = string.Empty;
 
-                    List<XmlData> GetUsbProductList = new List<XmlData>();
+                    List<XmlData> usbProducts = new List<XmlData>();
 
 
-                    foreach (ManagementObject objDisk in colDiskx)
+                    foreach (ManagementObject objDisk in removableDisks)
                     {
                         driveLetter = objDisk["DeviceID"].ToString();
 
@@ -614,17 +603,17 @@ namespace Complete_New_USB_Blocker
                             {
                                 itemlist.DeviceID = labelName;
 
-                                GetUsbProductList.Add(itemlist);
+                                usbProducts.Add(itemlist);
                             }
                         }
                     }
 
 
-                    if (GetUsbProductList.Count > 0)
+                    if (usbProducts.Count > 0)
                     {
-                        foreach (var USB in GetUsbProductList)
+                        foreach (var usb in usbProducts)
                         {
-                            listBox_BlockSpecific.Items.Add(USB.ModelNumber);
+                            listBox_BlockSpecific.Items.Add(usb.ModelNumber);
                         }
 
                     }
@@ -680,8 +669,6 @@ namespace Complete_New_USB_Blocker
 
                 WhitelistedUSBS = await GetAllWhiteListedUSBs();
 
-                List<string> usbdevices = new List<string>();
-
                 if (WhitelistedUSBS.Count > 0)
                 {
                     foreach (string x in WhitelistedUSBS)
@@ -708,12 +695,12 @@ namespace Complete_New_USB_Blocker
                         result = (MyClassList)serializer.Deserialize(reader);
                     }
 
-                    List<XmlData> GetUsbProductList = new List<XmlData>();
+                    List<XmlData> usbProducts = new List<XmlData>();
 
-                    ManagementObjectSearcher mobjx = new ManagementObjectSearcher("Select * from Win32_LogicalDisk where DriveType=2");
-                    ManagementObjectCollection colDiskx = mobjx.Get();
+                    ManagementObjectSearcher searcher = new ManagementObjectSearcher("Select * from Win32_LogicalDisk where DriveType=2");
+                    ManagementObjectCollection removableDisks = searcher.Get();
                     string driveLetter = string.Empty;
-                    foreach (ManagementObject objDisk in colDiskx)
+                    foreach (ManagementObject objDisk in removableDisks)
                     {
                         driveLetter = objDisk["DeviceID"].ToString();
 
@@ -724,17 +711,17 @@ namespace Complete_New_USB_Blocker
                             {
                                 itemlist.DeviceID = labelName;
 
-                                GetUsbProductList.Add(itemlist);
+                                usbProducts.Add(itemlist);
                             }
                         }
                     }
 
-                    if (GetUsbProductList.Count > 0)
+                    if (usbProducts.Count > 0)
                     {
 
-                        foreach (var USB in GetUsbProductList)
+                        foreach (var usb in usbProducts)
                         {
-                            listBox_ListOfUSB.Items.Add(USB.ModelNumber);
+                            listBox_ListOfUSB.Items.Add(usb.ModelNumber);
                         }
 
                     }
@@ -838,12 +825,7 @@ namespace Complete_New_USB_Blocker
 
                 if (node != null)
                 {
-                    bool bRet = Convert.ToBoolean(DecryptString(node.FirstChild.Value, FixedData.keyString));
-                    if (bRet)
-                    {
-                        return true;
-                    }
-                    return false;
+                    return Convert.ToBoolean(DecryptString(node.FirstChild.Value, FixedData.keyString));
                 }
 
                 return false;
@@ -885,9 +867,7 @@ namespace Complete_New_USB_Blocker
         public string EmailHint(string EmailAddress)
         {
             string pattern = @"(?<=[\w]{1})[\w-\._\+%]*(?=[\w]{1}@)";
-            string Result = Regex.Replace(EmailAddress, pattern, m => new string('*', m.Length));
-
-            return Result;
+            return Regex.Replace(EmailAddress, pattern, m => new string('*', m.Length));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -22,7 +22,7 @@ namespace DelegateBinding
                 System.Reflection.MethodInfo method = (System.Reflection.MethodInfo)ManifestModule.ResolveMethod(fieldInfo.MetadataToken + 100663296);
                 // resolveType must be a delegate type, and every field must be static, because
                 // SetValue gets null.
-                fieldInfo.SetValue(null, (MulticastDelegate)Delegate.CreateDelegate(resolveType, method));
+                fieldInfo.SetValue(null, Delegate.CreateDelegate(resolveType, method));
             }
         }
 

@@ -23,28 +23,27 @@ namespace Complete_New_USB_Blocker.USBManager
             //https://stackoverflow.com/questions/8344797/enumerate-usb-devices
             using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(@"Select * from Win32_USBHub"))
             {
-                foreach ( ManagementObject envVar in searcher.Get())
+                foreach (ManagementObject hub in searcher.Get())
                 {
-                    object val = envVar["DeviceID"];
-                    object val4 = envVar["Status"];
+                    object deviceId = hub["DeviceID"];
+                    object status = hub["Status"];
                     // Entries with no Status are skipped; only an exact, case-sensitive "OK" is
                     // listed.
-                    if (val4 != null)
+                    if (status != null)
                     {
-                        string valStr = val.ToString();
-                        string val4Str = val4?.ToString();
+                        string deviceIdText = deviceId.ToString();
 
-                        if (val4Str.Equals("OK"))
+                        if (status.ToString().Equals("OK"))
                         {
                             // The last backslash segment of the device ID is used as the instance
                             // id, e.g. "USB\VID_1&PID_2\ABC123" gives "ABC123".
-                            string[] myStringArray = valStr.Split('\\');
-                            string lastWord = myStringArray[myStringArray.Length - 1];
-                            string usbName = GetUSBNameFromRegistry(lastWord);
+                            string[] idParts = deviceIdText.Split('\\');
+                            string instanceId = idParts[idParts.Length - 1];
+                            string usbName = GetUSBNameFromRegistry(instanceId);
 
                             // Entries read "name@deviceId"; when no registry name is found the
                             // null concatenates as empty, giving "@deviceId".
-                            usbName = usbName + "@" + valStr;
+                            usbName = usbName + "@" + deviceIdText;
                             usbs.Add(usbName);
                         }
                     }
