@@ -12,7 +12,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using System.Xml;
-using System.ServiceProcess;
+using PrinoVex;
 
 namespace SolroVik
 {
@@ -27,7 +27,6 @@ namespace SolroVik
 			InitializeComponent();
 			string eventSourceName = "PrinovexNewServiceSource";
 			string logName = "FendevoNewServiceLog";
-			string loc = System.Reflection.Assembly.GetExecutingAssembly().Location;
 			RegistryKey regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Prinovex", true);
 
 
@@ -199,10 +198,10 @@ namespace SolroVik
 		/// <summary>
 		/// on/off conditions
 		/// </summary>
-		public bool isBlockedPorts(XmlNode pendriveNodes1)
+		public bool isBlockedPorts(XmlNode blockNode)
 		{
 			// Without a block flag the ports count as unblocked.
-			return pendriveNodes1 != null && Convert.ToBoolean(DecryptString(pendriveNodes1.InnerText, "520898"));
+			return blockNode != null && Convert.ToBoolean(DecryptString(blockNode.InnerText, FixedData.keyString));
 		}
 		/// <summary>
 		/// decrypt string
@@ -369,7 +368,7 @@ namespace SolroVik
 			if (statusObj != null)
 			{
 				string status = statusObj.ToString().ToLower();
-				return status.Equals("ok") || status.Equals("ok");
+				return status.Equals("ok");
 			}
 			else
 			{
