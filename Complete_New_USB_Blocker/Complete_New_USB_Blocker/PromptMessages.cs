@@ -363,11 +363,11 @@ namespace Complete_New_USB_Blocker
         /// The ten digits of a one-time code
         /// </summary>
         internal static string A_NUM = "0";
-        internal static string b_NUM = "1";
+        internal static string B_NUM = "1";
         internal static string C_NUM = "2";
-        internal static string d_NUM = "3";
+        internal static string D_NUM = "3";
         internal static string E_NUM = "4";
-        internal static string f_NUM = "5";
+        internal static string F_NUM = "5";
         internal static string G_NUM = "6";
         internal static string H_NUM = "7";
         internal static string I_NUM = "8";

@@ -237,7 +237,7 @@ namespace Complete_New_USB_Blocker
         public string OTPFunction()
         {
             m_objLogFile.Error(PromptMessages.OTP_GENERATFION);
-            string[] saAllowedNumbers = { PromptMessages.A_NUM, PromptMessages.b_NUM, PromptMessages.C_NUM, PromptMessages.d_NUM, PromptMessages.E_NUM, PromptMessages.f_NUM, PromptMessages.G_NUM, PromptMessages.H_NUM, PromptMessages.I_NUM, PromptMessages.J_NUM };
+            string[] saAllowedNumbers = { PromptMessages.A_NUM, PromptMessages.B_NUM, PromptMessages.C_NUM, PromptMessages.D_NUM, PromptMessages.E_NUM, PromptMessages.F_NUM, PromptMessages.G_NUM, PromptMessages.H_NUM, PromptMessages.I_NUM, PromptMessages.J_NUM };
 
             return GenerateRandomOTP(6, saAllowedNumbers);
         }
